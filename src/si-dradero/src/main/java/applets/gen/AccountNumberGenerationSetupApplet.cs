@@ -1667,7 +1667,7 @@ namespace Welririx.Billing
 					}
 					if (l_rReturn.IsSuccess)
 					{
-						if (p_objAccountNumberGenerationSetup.IncrementMethod == AcctNumberGenerationMethod.Counter)
+						if (p_objAccountNumberGenerationSetup.IncrementMethod != AcctNumberGenerationMethod.Undefined)
 						{
 							l_rReturn += FillSegmentType(m_SEGMENTTYPEDropDown + i, true);
 						}
