@@ -131,19 +131,20 @@ namespace Welririx.Billing.Tests
 			Browser l_oScreen = Browser.OpenSetupScreen();
 			Assert.False(SaveEnabled(l_oScreen));
 			l_oScreen.Change(AccountType, Service).Change(IncrementMethod, Counter);
-			SetSegment(SetSegment(l_oScreen, 1, "Counter", "6"), 2, "Custom", "2").Change(Detail(2, "ebCustomValueValue"), "AB");
+			string l_sCharacters = l_oScreen.Fields()[Characters(1)] == "6" ? "7" : "6";
+			SetSegment(SetSegment(l_oScreen, 1, "Counter", l_sCharacters), 2, "Custom", "2").Change(Detail(2, "ebCustomValueValue"), "AB");
 			Assert.True(SaveEnabled(l_oScreen));
 			l_oScreen.Click("btnSave");
 			Assert.Contains("Save the account number generation setup?", l_oScreen.Messages);
 			l_oScreen.Post("__Page", "Cancel");
 			Assert.DoesNotContain("saved", l_oScreen.Messages);
-			Assert.NotEqual("6", Browser.OpenSetupScreen().Change(AccountType, Service).Fields()[Characters(1)]);
+			Assert.NotEqual(l_sCharacters, Browser.OpenSetupScreen().Change(AccountType, Service).Fields()[Characters(1)]);
 
 			Assert.Contains("The account number generation setup was saved.", Save(l_oScreen).Messages);
 			Save(l_oScreen.Change(SegmentType(2), "Blank"));
 
 			Browser l_oReopened = Browser.OpenSetupScreen().Change(AccountType, Service);
-			Assert.Equal("6", l_oReopened.Fields()[Characters(1)]);
+			Assert.Equal(l_sCharacters, l_oReopened.Fields()[Characters(1)]);
 			Assert.Equal("Blank", l_oReopened.Fields()[SegmentType(2)]);
 		}
 
