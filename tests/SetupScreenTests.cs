@@ -141,10 +141,11 @@ namespace Welririx.Billing.Tests
 			Assert.NotEqual(l_sCharacters, Browser.OpenSetupScreen().Change(AccountType, Service).Fields()[Characters(1)]);
 
 			Assert.Contains("The account number generation setup was saved.", Save(l_oScreen).Messages);
-			Save(l_oScreen.Change(SegmentType(2), "Blank"));
+			Assert.Equal(l_sCharacters, Browser.OpenSetupScreen().Change(AccountType, Service).Fields()[Characters(1)]);
+			Save(l_oScreen.Change(Characters(1), "5").Change(SegmentType(2), "Blank"));
 
 			Browser l_oReopened = Browser.OpenSetupScreen().Change(AccountType, Service);
-			Assert.Equal(l_sCharacters, l_oReopened.Fields()[Characters(1)]);
+			Assert.Equal("5", l_oReopened.Fields()[Characters(1)]);
 			Assert.Equal("Blank", l_oReopened.Fields()[SegmentType(2)]);
 		}
 

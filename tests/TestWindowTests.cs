@@ -59,9 +59,10 @@ namespace Welririx.Billing.Tests
 		public void Generate_AddsAccountNumbersThatFollowTheSavedBillingSetup()
 		{
 			Browser l_oScreen = Browser.OpenSetupScreen().Change(IncrementMethod, Counter);
-			SetSegment(l_oScreen, 1, "Custom", "2").Change(Detail(1, "ebCustomValueValue"), "AB").Change(SeparatorCheck(1), "on").Change(Separator(1), "-");
+			SetSegment(l_oScreen, 1, "Custom", "2").Change(Detail(1, "ebCustomValueValue"), "XY").Change(SeparatorCheck(1), "on").Change(Separator(1), "-");
 			SetSegment(l_oScreen, 2, "Counter", "4").Change(Detail(2, "ebCounterLocationOwnerIncStartAt"), "1").Change(Detail(2, "chkCounterLocationOwnerIncStartAtLeadingZero"), "on");
 			Assert.Contains("saved", Save(l_oScreen.Change(SegmentType(3), "Blank")).Messages);
+			Assert.Contains("saved", Save(l_oScreen.Change(Detail(1, "ebCustomValueValue"), "AB")).Messages);
 
 			Browser l_oWindow = OpenTestWindow(l_oScreen).Click(Generate);
 			Assert.Equal("Address is required to generate address based Account.", l_oWindow.Messages);

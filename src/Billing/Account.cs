@@ -70,7 +70,11 @@ namespace Welririx.Billing
 			for (int i = 1; i <= 5; i = i + 1)
 			{
 				AccountNumberGenerationSegment l_objSegment = new AccountNumberGenerationSegment();
-				l_objSegment.LoadAccountNumberGenerationSegment(i, l_objSetup.AccountNumberGenerationSetupKey);
+				l_rReturn += l_objSegment.LoadAccountNumberGenerationSegment(i, l_objSetup.AccountNumberGenerationSetupKey);
+				if (!l_rReturn.IsSuccess)
+				{
+					return l_rReturn;
+				}
 				if (l_objSegment.IsLoaded)
 				{
 					l_lstSegments.Add(l_objSegment);

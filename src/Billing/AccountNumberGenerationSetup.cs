@@ -75,7 +75,7 @@ namespace Welririx.Billing
 				foreach (AccountNumberGenerationSegment l_objSegment in AccountNumberGenerationSegmentSetup)
 				{
 					l_objSegment.AccountNumberGenerationSetupKey = AccountNumberGenerationSetupKey;
-					l_rReturn += l_objSegment.AccountNumberGenerationSegKey > 1 ? l_objSegment.Update() : l_objSegment.Add();
+					l_rReturn += l_objSegment.AccountNumberGenerationSegKey > 0 ? l_objSegment.Update() : l_objSegment.Add();
 				}
 				AccountNumberGenerationSegmentSetup.Clear();
 			}

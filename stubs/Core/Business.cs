@@ -58,12 +58,12 @@ namespace Welririx.Core.Business
 			return l_dicTable;
 		}
 
-		/// <summary>Keys are handed out from 2 up.</summary>
+		/// <summary>Keys are handed out from 1 up.</summary>
 		public static int NextKey(Type p_tType)
 		{
 			int l_iKey;
 			s_dicLastKeys.TryGetValue(p_tType, out l_iKey);
-			s_dicLastKeys[p_tType] = l_iKey = Math.Max(l_iKey, 1) + 1;
+			s_dicLastKeys[p_tType] = l_iKey = l_iKey + 1;
 			return l_iKey;
 		}
 	}

@@ -1626,7 +1626,7 @@ namespace Welririx.Billing
 				IAccountNumberGenerationSegment l_objAccountGenSegment = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT + i) as IAccountNumberGenerationSegment;
 				if (l_objAccountGenSegment != null)
 				{
-					if (l_objAccountGenSegment.AccountNumberGenerationSegKey > 1)
+					if (l_objAccountGenSegment.AccountNumberGenerationSegKey > 0)
 					{
 						if (bIncrementalMethod)
 						{
