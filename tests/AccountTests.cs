@@ -10,7 +10,7 @@ namespace Welririx.Billing.Tests
 		private static void SaveSetup(AccountType p_eType, AcctNumberGenerationMethod p_eMethod, params AccountNumberGenerationSegment[] p_arrSegments)
 		{
 			AccountNumberGenerationSetup l_objSetup = new AccountNumberGenerationSetup { AccountType = p_eType, IncrementMethod = p_eMethod, ProcessCollectionsRecursively = true };
-			for (int i = 0; i < p_arrSegments.Length; i = i + 1)
+			for (int i = 0; i < p_arrSegments.Length; i++)
 			{
 				p_arrSegments[i].SegmentNumber = i + 1;
 				l_objSetup.AccountNumberGenerationSegmentSetup.Add(p_arrSegments[i]);

@@ -89,7 +89,7 @@ namespace Welririx.Billing.Tests
 			Browser l_oScreen = Browser.OpenSetupScreen().Change(AccountType, Ownership);
 			bool l_bDisabled;
 
-			for (int i = 1; i <= 5; i = i + 1)
+			for (int i = 1; i <= 5; i++)
 			{
 				Assert.False(l_oScreen.IsDisabled(SegmentType(i)));
 				SetSegment(l_oScreen, i, "Counter", "2");

@@ -67,7 +67,7 @@ namespace Welririx.Billing
 				return l_rReturn + new Result(this, 0, ResultSeverity.Error, "No account number generation setup for " + AccountType);
 			}
 			List<AccountNumberGenerationSegment> l_lstSegments = new List<AccountNumberGenerationSegment>();
-			for (int i = 1; i <= 5; i = i + 1)
+			for (int i = 1; i <= 5; i++)
 			{
 				AccountNumberGenerationSegment l_objSegment = new AccountNumberGenerationSegment();
 				l_rReturn += l_objSegment.LoadAccountNumberGenerationSegment(i, l_objSetup.AccountNumberGenerationSetupKey);
@@ -85,7 +85,7 @@ namespace Welririx.Billing
 
 			DataRow l_drAccount = p_dtTestAccounts.NewRow();
 			string l_sAccountNumber = NullDefault.StringDefault;
-			for (int i = 0; i < l_lstSegments.Count; i = i + 1)
+			for (int i = 0; i < l_lstSegments.Count; i++)
 			{
 				string l_sValue = GetSegmentValue(l_lstSegments[i], l_lstSegments, p_dtTestAccounts);
 				l_drAccount["gcSegment" + (i + 1)] = l_sValue;

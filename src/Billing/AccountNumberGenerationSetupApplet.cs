@@ -156,7 +156,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenObj", this));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenObj", this));
 				}
 			}
 
@@ -170,7 +170,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenObj", this));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenObj", this));
 				}
 			}
 
@@ -184,7 +184,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenObj", this));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenObj", this));
 				}
 			}
 
@@ -198,7 +198,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenObj", this));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenObj", this));
 				}
 			}
 
@@ -212,7 +212,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenObj", this));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenObj", this));
 				}
 			}
 
@@ -226,7 +226,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenObj", this));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenObj", this));
 				}
 			}
 			return l_rReturn;
@@ -348,7 +348,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenOnChangeAccountType", this));
+				l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenOnChangeAccountType", this));
 			}
 			return l_rReturn;
 		}
@@ -368,7 +368,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSeg11", this));
+				l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSeg11", this));
 			}
 			if (l_rReturn.IsSuccess)
 			{
@@ -394,13 +394,13 @@ namespace Welririx.Billing
 						}
 						else
 						{
-							l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSeg31", this));
+							l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSeg31", this));
 						}
 					}
 				}
 				else
 				{
-					l_rReturn += ClearSegment(2);
+					l_rReturn += ClearSegment(m_SEGMENT2);
 					if (l_rReturn.IsSuccess)
 					{
 						l_rReturn += DisablePageControls(m_LEFTSEGMENTGroupArea2);
@@ -457,7 +457,7 @@ namespace Welririx.Billing
 							}
 							else
 							{
-								l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSeg42", this));
+								l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSeg42", this));
 							}
 						}
 					}
@@ -477,7 +477,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSeg22", this));
+				l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSeg22", this));
 			}
 			if (l_rReturn.IsSuccess)
 			{
@@ -526,7 +526,7 @@ namespace Welririx.Billing
 							}
 							else
 							{
-								l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSegObj3", this));
+								l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSegObj3", this));
 							}
 						}
 						if (l_rReturn.IsSuccess)
@@ -540,7 +540,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenxSetObj3", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenxSetObj3", this));
 					}
 				}
 				else
@@ -566,7 +566,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenxSeg33", this));
+				l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenxSeg33", this));
 			}
 			if (l_rReturn.IsSuccess)
 			{
@@ -631,7 +631,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSeg44", this));
+				l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSeg44", this));
 			}
 			if (l_rReturn.IsSuccess)
 			{
@@ -676,7 +676,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSeg55", this));
+				l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSeg55", this));
 			}
 			if (l_rReturn.IsSuccess)
 			{
@@ -702,7 +702,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSetChangeIncrementMethod", this));
+				l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSetChangeIncrementMethod", this));
 			}
 			if (l_rReturn.IsSuccess)
 			{
@@ -839,13 +839,13 @@ namespace Welririx.Billing
 							{
 								l_objAccGenSegment1.SegmentType = AcctNoGenSegmentType.Counter;
 							}
-							l_objAccGenSegment1.SegmentNumber = 1;
+							l_objAccGenSegment1.SegmentNumber = m_SEGMENT1;
 							l_objAccGenSegment1.NumberOfDigits = AccountNumberGenerationSetupApplet.m_TOTALCHARACTERS;
 							l_objAccGenSetup.AccountNumberGenerationSegmentSetup.Add(l_objAccGenSegment1);
 						}
 						else
 						{
-							l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenxSegObjAddInitialData", this));
+							l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenxSegObjAddInitialData", this));
 						}
 						if (l_rReturn.IsSuccess)
 						{
@@ -856,7 +856,7 @@ namespace Welririx.Billing
 							}
 							else
 							{
-								l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSetObjAddInitialData", this));
+								l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSetObjAddInitialData", this));
 							}
 							if (l_rReturn.IsSuccess && (l_rReturn.IsNoDataFound))
 							{
@@ -868,7 +868,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSetObjAddInitialData", this));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSetObjAddInitialData", this));
 				}
 			}
 			return l_rReturn;
@@ -887,7 +887,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("BusObjConNotFoundBindBusinessObjects", this));
+					l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("BusObjConNotFoundBindBusinessObjects", this));
 				}
 				if (l_rReturn.IsSuccess)
 				{
@@ -904,7 +904,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("BusObjGroupConNotFoundBindBusinessObjects", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("BusObjGroupConNotFoundBindBusinessObjects", this));
 					}
 				}
 				if (l_rReturn.IsSuccess)
@@ -917,7 +917,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("BusMonLabelConNotFoundinBindBusinessObjects", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("BusMonLabelConNotFoundinBindBusinessObjects", this));
 					}
 				}
 				if (l_rReturn.IsSuccess)
@@ -932,7 +932,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("BusCheckBoxConNotFoundinBindBusinessObjects", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("BusCheckBoxConNotFoundinBindBusinessObjects", this));
 					}
 
 				}
@@ -940,7 +940,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSegObjBindBusinessObjects", this));
+				l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSegObjBindBusinessObjects", this));
 			}
 			return l_rReturn;
 		}
@@ -958,7 +958,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("CounterLocationConNotFoundinBindCounterLocationOwnerInc", this));
+					l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("CounterLocationConNotFoundinBindCounterLocationOwnerInc", this));
 				}
 				if (l_rReturn.IsSuccess)
 				{
@@ -972,7 +972,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("CounterEditBoxConNotFoundinBindCounterLocationOwnerInc", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("CounterEditBoxConNotFoundinBindCounterLocationOwnerInc", this));
 					}
 				}
 				if (l_rReturn.IsSuccess)
@@ -985,7 +985,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("CounterLabelNotFoundinBindCounterLocationOwnerInc", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("CounterLabelNotFoundinBindCounterLocationOwnerInc", this));
 					}
 				}
 				if (l_rReturn.IsSuccess)
@@ -1000,13 +1000,13 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("CounterLeadingZeroCheckBoxConNotFoundinBindCounterLocationOwnerInc", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("CounterLeadingZeroCheckBoxConNotFoundinBindCounterLocationOwnerInc", this));
 					}
 				}
 			}
 			else
 			{
-				l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSegObjBindCounterLocationOwnerInc", this));
+				l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSegObjBindCounterLocationOwnerInc", this));
 			}
 			return l_rReturn;
 		}
@@ -1024,7 +1024,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("CustomGroupAreaConNotFoundinBindCustomValues", this));
+					l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("CustomGroupAreaConNotFoundinBindCustomValues", this));
 				}
 				if (l_rReturn.IsSuccess)
 				{
@@ -1036,7 +1036,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("CustomLabelConNotFoundinBindCustomValues", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("CustomLabelConNotFoundinBindCustomValues", this));
 					}
 				}
 				if (l_rReturn.IsSuccess)
@@ -1051,13 +1051,13 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("CustomEditBoxNotFoundinBindCustomValues", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("CustomEditBoxNotFoundinBindCustomValues", this));
 					}
 				}
 			}
 			else
 			{
-				l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSegObjBindCustomValues", this));
+				l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSegObjBindCustomValues", this));
 			}
 			return l_rReturn;
 		}
@@ -1075,7 +1075,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("IndicatorGroupAeraNotFoundinBindIndicator", this));
+					l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("IndicatorGroupAeraNotFoundinBindIndicator", this));
 				}
 				if (l_rReturn.IsSuccess)
 				{
@@ -1087,7 +1087,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OwnerIndicatorLabelNotFoundinBindIndicator", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OwnerIndicatorLabelNotFoundinBindIndicator", this));
 					}
 				}
 				if (l_rReturn.IsSuccess)
@@ -1100,7 +1100,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("TenantIndicatorLabelNotFoundinBindIndicator", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("TenantIndicatorLabelNotFoundinBindIndicator", this));
 					}
 				}
 				if (l_rReturn.IsSuccess)
@@ -1115,7 +1115,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OwnerIndicatorEditBoxNotFoundinBindIndicator", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OwnerIndicatorEditBoxNotFoundinBindIndicator", this));
 					}
 				}
 				if (l_rReturn.IsSuccess)
@@ -1130,13 +1130,13 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("TenantIndicatorEditBoxNotFoundinBindIndicator", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("TenantIndicatorEditBoxNotFoundinBindIndicator", this));
 					}
 				}
 			}
 			else
 			{
-				l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSegObjBindBusinessObjects", this));
+				l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSegObjBindBusinessObjects", this));
 			}
 			return l_rReturn;
 		}
@@ -1154,7 +1154,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OwnerTenantGroupAreaNotFoundBindOwnerTenantIncrementorWithIndicator", this));
+					l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OwnerTenantGroupAreaNotFoundBindOwnerTenantIncrementorWithIndicator", this));
 				}
 				if (l_rReturn.IsSuccess)
 				{
@@ -1168,7 +1168,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OwnerStartEditBoxNotFoundBindOwnerTenantIncrementorWithIndicator", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OwnerStartEditBoxNotFoundBindOwnerTenantIncrementorWithIndicator", this));
 					}
 				}
 				if (l_rReturn.IsSuccess)
@@ -1181,7 +1181,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OwnerStartLabelNotFoundBindOwnerTenantIncrementorWithIndicator", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OwnerStartLabelNotFoundBindOwnerTenantIncrementorWithIndicator", this));
 					}
 				}
 				if (l_rReturn.IsSuccess)
@@ -1196,7 +1196,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OwnerStartLeadingZeroCheckBoxNotFoundBindOwnerTenantIncrementorWithIndicator", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OwnerStartLeadingZeroCheckBoxNotFoundBindOwnerTenantIncrementorWithIndicator", this));
 					}
 
 				}
@@ -1212,13 +1212,13 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("DisplayOwnerCheckBoxNotFoundBindOwnerTenantIncrementorWithIndicator", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("DisplayOwnerCheckBoxNotFoundBindOwnerTenantIncrementorWithIndicator", this));
 					}
 				}
 			}
 			else
 			{
-				l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSegObjBindOwnerTenantIncrementorWithIndicator", this));
+				l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSegObjBindOwnerTenantIncrementorWithIndicator", this));
 			}
 			return l_rReturn;
 		}
@@ -1236,7 +1236,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OwnerTenantGroupAreaNotFoundBindOwnerTenantIncrementorWithOwner", this));
+					l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OwnerTenantGroupAreaNotFoundBindOwnerTenantIncrementorWithOwner", this));
 				}
 				if (l_rReturn.IsSuccess)
 				{
@@ -1248,7 +1248,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OwnerTenantOwnerStartLableNotFoundBindOwnerTenantIncrementorWithOwner", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OwnerTenantOwnerStartLableNotFoundBindOwnerTenantIncrementorWithOwner", this));
 					}
 				}
 				if (l_rReturn.IsSuccess)
@@ -1263,7 +1263,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OwnerTenantOwnerEditBoxNotFoundBindOwnerTenantIncrementorWithOwner", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("OwnerTenantOwnerEditBoxNotFoundBindOwnerTenantIncrementorWithOwner", this));
 					}
 				}
 				if (l_rReturn.IsSuccess)
@@ -1278,7 +1278,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_OwnerTenantOnwerLeadingZeroEditBoxNotFoundBindOwnerTenantIncrementorWithOwner"));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_OwnerTenantOnwerLeadingZeroEditBoxNotFoundBindOwnerTenantIncrementorWithOwner"));
 					}
 				}
 				if (l_rReturn.IsSuccess)
@@ -1293,7 +1293,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_OwnerTenantOwnerDisplayCheckBoxNotFoundBindOwnerTenantIncrementorWithOwner"));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_OwnerTenantOwnerDisplayCheckBoxNotFoundBindOwnerTenantIncrementorWithOwner"));
 					}
 				}
 				if (l_rReturn.IsSuccess)
@@ -1308,14 +1308,14 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_OwnerTenantOwnerDisplayEditBoxNotFoundBindOwnerTenantIncrementorWithOwner"));
+						l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_OwnerTenantOwnerDisplayEditBoxNotFoundBindOwnerTenantIncrementorWithOwner"));
 					}
 				}
 
 			}
 			else
 			{
-				l_rReturn += new Result(this, 0, ResultSeverity.Error, "Null Account Number Generation Segment object in BindBusinessObjects().");
+				l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Null Account Number Generation Segment object in BindBusinessObjects().");
 			}
 			return l_rReturn;
 		}
@@ -1324,7 +1324,7 @@ namespace Welririx.Billing
 			Result l_rReturn = Result.Success;
 			bool l_bOwner = NullDefault.BoolDefault;
 			bool l_bIndicator = NullDefault.BoolDefault;
-			for (int i = 1; i <= 5; i = i + 1)
+			for (int i = m_SEGMENT1; i <= m_SEGMENT5; i++)
 			{
 				IAccountNumberGenerationSegment l_objAccGenSegment = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT + i) as IAccountNumberGenerationSegment;
 				if (l_objAccGenSegment != null)
@@ -1342,7 +1342,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjDeleteAccountNumberGeneration", i));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjDeleteAccountNumberGeneration", i));
 				}
 			}
 			if (l_rReturn.IsSuccess)
@@ -1401,7 +1401,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjBindSegmentValues"));
+				l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjBindSegmentValues"));
 			}
 			return l_rReturn;
 		}
@@ -1426,7 +1426,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjClearSegment"));
+				l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjClearSegment"));
 			}
 			return l_rReturn;
 		}
@@ -1446,7 +1446,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjDeleteAccountNumberGeneration", p_iSegmentNumber));
+				l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjDeleteAccountNumberGeneration", p_iSegmentNumber));
 			}
 			return l_rReturn;
 		}
@@ -1485,7 +1485,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_GroupAreaNotFoundinDisablePageControls"));
+				l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_GroupAreaNotFoundinDisablePageControls"));
 			}
 			return l_rReturn;
 		}
@@ -1522,7 +1522,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_AccTypeNotFoundinFillAccountType"));
+				l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_AccTypeNotFoundinFillAccountType"));
 			}
 			if (l_rReturn.IsSuccess)
 			{
@@ -1533,7 +1533,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSetObjFillAccountType"));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSetObjFillAccountType"));
 				}
 			}
 			
@@ -1572,12 +1572,12 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSetFillIncrementMethod"));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSetFillIncrementMethod"));
 				}
 			}
 			else
 			{
-				l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_IncMethodNotFoundFillIncrementMethod"));
+				l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_IncMethodNotFoundFillIncrementMethod"));
 			}
 			return l_rReturn;
 		}
@@ -1608,12 +1608,12 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSetObjFillAccountType"));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSetObjFillAccountType"));
 				}
 			}
 			else
 			{
-				l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_SegTypeNotFoundFillAccountType"));
+				l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_SegTypeNotFoundFillAccountType"));
 			}
 			return l_rReturn;
 		}
@@ -1621,7 +1621,7 @@ namespace Welririx.Billing
 		{
 			Result l_rReturn = Result.Success;
 			bool l_bSetBlank = NullDefault.BoolDefault;
-			for (int i = 1; i <= 5; i = i + 1)
+			for (int i = m_SEGMENT1; i <= m_SEGMENT5; i++)
 			{
 				IAccountNumberGenerationSegment l_objAccountGenSegment = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT + i) as IAccountNumberGenerationSegment;
 				if (l_objAccountGenSegment != null)
@@ -1675,7 +1675,7 @@ namespace Welririx.Billing
 						{
 							if (l_objAccountGenSegment.SegmentType != AcctNoGenSegmentType.Blank)
 							{
-								if (i > 1)
+								if (i > m_SEGMENT1)
 								{
 									l_rReturn += FillSegmentType(m_SEGMENTTYPEDropDown + (i - 1), false);
 								}
@@ -1696,7 +1696,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjLoadBlankSegments"));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjLoadBlankSegments"));
 				}
 				if (l_rReturn.IsSuccess)
 				{
@@ -1734,7 +1734,7 @@ namespace Welririx.Billing
 		private Result SaveAccountNumberGenerationSegment(IAccountNumberGenerationSetup p_objAccountNumberGenerationSetup)
 		{
 			Result l_rReturn = Result.Success;
-			for (int i = 1; i <= 5; i = i + 1)
+			for (int i = m_SEGMENT1; i <= m_SEGMENT5; i++)
 			{
 				IAccountNumberGenerationSegment l_objAccountNumberGenerationSegment = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT + i) as IAccountNumberGenerationSegment;
 				if (l_objAccountNumberGenerationSegment != null)
@@ -1751,7 +1751,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NuallAccGenSegObjSaveAccountNumberGenerationSegment"));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NuallAccGenSegObjSaveAccountNumberGenerationSegment"));
 				}
 			}
 			return l_rReturn;
@@ -1774,7 +1774,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccNumberGenSegObjSetSeparator"));
+						l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccNumberGenSegObjSetSeparator"));
 					}
 				}
 				else
@@ -1784,7 +1784,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_rReturn += new Result(this, 1, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_SepObjNotFoundSetSeparator"));
+				l_rReturn += new Result(this, ResultCodesApplet.NOTFOUNDControl, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_SepObjNotFoundSetSeparator"));
 			}
 			return l_rReturn;
 		}
@@ -1819,7 +1819,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjSetSeparator"));
+						l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjSetSeparator"));
 					}
 				}
 				else
@@ -1840,7 +1840,7 @@ namespace Welririx.Billing
 			bool l_bOwner = NullDefault.BoolDefault;
 			bool l_bIndicator = NullDefault.BoolDefault;
 			
-			for (int i = 1; i <= 5; i = i + 1)
+			for (int i = m_SEGMENT1; i <= m_SEGMENT5; i++)
 			{
 				IAccountNumberGenerationSegment l_objAccGenSegment = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT + i) as IAccountNumberGenerationSegment;
 				if (l_objAccGenSegment != null)
@@ -1858,7 +1858,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjDeleteAccountNumberGeneration"));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjDeleteAccountNumberGeneration"));
 				}
 			}
 			if (l_rReturn.IsSuccess)
@@ -1946,7 +1946,7 @@ namespace Welririx.Billing
 		{
 			Result l_rReturn = Result.Success;
 			int l_iRemainingChars = NullDefault.IntDefault;
-			for (int i = 1; i <= 5; i = i+1)
+			for (int i = m_SEGMENT1; i <= m_SEGMENT5; i++)
 			{
 				IAccountNumberGenerationSegment l_objAccountGenSegment = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT + i) as IAccountNumberGenerationSegment;
 				if (l_objAccountGenSegment != null)
@@ -1962,7 +1962,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjSetCharactersRemaining"));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjSetCharactersRemaining"));
 				}
 			}
 			if (l_rReturn.IsSuccess)
@@ -1986,7 +1986,7 @@ namespace Welririx.Billing
 			Result l_rReturn = Result.Success;
 			p_bValid = true;
 			bool l_bCounter = false;
-			for (int i = 1; i <= 5; i = i + 1)
+			for (int i = m_SEGMENT1; i <= m_SEGMENT5; i++)
 			{
 				IAccountNumberGenerationSegment l_objAccGenSegment = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT + i) as IAccountNumberGenerationSegment;
 				if (l_objAccGenSegment != null)
@@ -1999,7 +1999,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegValidateSegmentFields"));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegValidateSegmentFields"));
 				}
 			}
 			if (!l_bCounter)
@@ -2014,7 +2014,7 @@ namespace Welririx.Billing
 			Result l_rReturn = Result.Success;
 			p_bValid = true;
 			bool l_bLocation = false;
-			for (int i = 1; i <= 5; i = i + 1)
+			for (int i = m_SEGMENT1; i <= m_SEGMENT5; i++)
 			{
 				IAccountNumberGenerationSegment l_objAccGenSegment = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT + i) as IAccountNumberGenerationSegment;
 				if (l_objAccGenSegment != null)
@@ -2027,7 +2027,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegValidateSegmentFields"));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegValidateSegmentFields"));
 				}
 			}
 			if (!l_bLocation)
@@ -2059,7 +2059,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSetObjValidateMethodIncrementSegments"));
+				l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSetObjValidateMethodIncrementSegments"));
 			}
 			return l_rReturn;
 		}
@@ -2069,7 +2069,7 @@ namespace Welririx.Billing
 			p_bValid = true;
 			int l_iTotalChars = NullDefault.IntDefault;
 			int l_iNoofCharsForSegment = NullDefault.IntDefault;
-			for (int i = 1; i <= 5; i = i+1)
+			for (int i = m_SEGMENT1; i <= m_SEGMENT5; i++)
 			{
 				IAccountNumberGenerationSegment l_objAccountGenSegment = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT + i) as IAccountNumberGenerationSegment;
 				if (l_objAccountGenSegment != null)
@@ -2086,7 +2086,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjDeleteAccountNumberGeneration"));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjDeleteAccountNumberGeneration"));
 				}
 			}
 			if (l_rReturn.IsSuccess)
@@ -2104,7 +2104,7 @@ namespace Welririx.Billing
 			Result l_rReturn = Result.Success;
 			p_bValid = true;
 			bool l_bOwnTen = false;
-			for (int i = 1; i <= 5; i = i + 1)
+			for (int i = m_SEGMENT1; i <= m_SEGMENT5; i++)
 			{
 				IAccountNumberGenerationSegment l_objAccGenSegment = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT + i) as IAccountNumberGenerationSegment;
 				if (l_objAccGenSegment != null)
@@ -2117,7 +2117,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjValidateOwnerTenantSegment"));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjValidateOwnerTenantSegment"));
 				}
 			}
 			if (l_rReturn.IsSuccess)
@@ -2134,7 +2134,7 @@ namespace Welririx.Billing
 		{
 			Result l_rReturn = Result.Success;
 			bValid = true;
-			for (int i = 1; i <= 5; i = i + 1)
+			for (int i = m_SEGMENT1; i <= m_SEGMENT5; i++)
 			{
 				IAccountNumberGenerationSegment l_objAccGenSegment = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT + i) as IAccountNumberGenerationSegment;
 				if (l_objAccGenSegment != null)
@@ -2219,7 +2219,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjValidateSegmentFields1"));
+					l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("AccountNumberGenerationSetupApplet_NullAccGenSegObjValidateSegmentFields1"));
 				}
 			}
 			return l_rReturn;
@@ -2267,7 +2267,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_rReturn += new Result(this, 0, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSetObjSaveAccountNumberGeneration", this));
+						l_rReturn += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, ServerApplication.Strings.LoadLocalString("NullAccGenSetObjSaveAccountNumberGeneration", this));
 					}
 				}
 			}

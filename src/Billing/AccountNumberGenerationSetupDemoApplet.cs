@@ -70,7 +70,7 @@ namespace Welririx.Billing
                     CompList.Add(oAccount, m_ACCOUNT);
                 }
             }
-            SaveStateValue("TestAccounts", 0);
+            SaveStateValue(m_SVTestAccounts, 0);
 
             return rReturnValue;
         }
@@ -105,7 +105,7 @@ namespace Welririx.Billing
             dtTestAccounts.Columns.Add(new DataColumn("gcAddrKey", typeof(int)));
             dtTestAccounts.AcceptChanges();
 
-            SaveStateValue("TestAccounts", dtTestAccounts);
+            SaveStateValue(m_SVTestAccounts, dtTestAccounts);
 
             rReturnValue += base.InitialLoad();
 
