@@ -1319,7 +1319,7 @@ namespace Welririx.Billing
 			}
 			return l_rReturn;
 		}
-		private Result BindOwnerTenantSegmant(int p_iSegmentNumber)
+		private Result BindOwnerTenantSegment(int p_iSegmentNumber)
 		{
 			Result l_rReturn = Result.Success;
 			bool l_bOwner = NullDefault.BoolDefault;
@@ -1383,7 +1383,7 @@ namespace Welririx.Billing
 					l_rReturn += BindCounterLocationOwnerInc(p_iSegmentNumber);
 					break;
 				case AcctNoGenSegmentType.OwnTen:
-					l_rReturn += BindOwnerTenantSegmant(p_iSegmentNumber);
+					l_rReturn += BindOwnerTenantSegment(p_iSegmentNumber);
 					break;
 				case AcctNoGenSegmentType.Custom:
 					l_rReturn += BindCustomValues(p_iSegmentNumber);
@@ -1450,10 +1450,10 @@ namespace Welririx.Billing
 			}
 			return l_rReturn;
 		}
-		private Result DisablePageControls(GroupArea p_gaInstallment)
+		private Result DisablePageControls(GroupArea p_gaGroupArea)
 		{
 			Result l_rReturn = Result.Success;
-			foreach (System.Web.UI.Control l_oControl in p_gaInstallment.Controls)
+			foreach (System.Web.UI.Control l_oControl in p_gaGroupArea.Controls)
 			{
 				if (l_oControl is EditBox)
 				{
@@ -1617,7 +1617,7 @@ namespace Welririx.Billing
 			}
 			return l_rReturn;
 		}
-		private Result LoadAccountNumberGenerationSegment(IAccountNumberGenerationSetup p_objAccountNumberGenerationSetup, bool bIncrementalMethod)
+		private Result LoadAccountNumberGenerationSegment(IAccountNumberGenerationSetup p_objAccountNumberGenerationSetup, bool p_bIncrementalMethod)
 		{
 			Result l_rReturn = Result.Success;
 			bool l_bSetBlank = NullDefault.BoolDefault;
@@ -1628,7 +1628,7 @@ namespace Welririx.Billing
 				{
 					if (l_objAccountGenSegment.AccountNumberGenerationSegKey > 0)
 					{
-						if (bIncrementalMethod)
+						if (p_bIncrementalMethod)
 						{
 							if (l_objAccountGenSegment.AccountNumberGenerationSetup.IncrementMethod == p_objAccountNumberGenerationSetup.IncrementMethod)
 							{
@@ -1759,10 +1759,10 @@ namespace Welririx.Billing
 		private Result SetSeparator(int p_iSegmentNumber)
 		{
 			Result l_rReturn = Result.Success;
-			object l_SeperatorValue = GetControlValueContaining(m_SEPARATORSEGMENTCheckBox + p_iSegmentNumber);
-			if (l_SeperatorValue != null)
+			object l_oSeparatorValue = GetControlValueContaining(m_SEPARATORSEGMENTCheckBox + p_iSegmentNumber);
+			if (l_oSeparatorValue != null)
 			{
-				if (!(bool)l_SeperatorValue)
+				if (!(bool)l_oSeparatorValue)
 				{
 					IAccountNumberGenerationSegment l_objAccountGenSegment = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT + p_iSegmentNumber) as IAccountNumberGenerationSegment;
 					if (l_objAccountGenSegment != null)
@@ -1791,28 +1791,28 @@ namespace Welririx.Billing
 		private Result SetSeparatorCheckBox(int p_iSegmentNumber)
 		{
 			Result l_rReturn = Result.Success;
-			object l_chkSepartor = FindControl(m_SEPARATORSEGMENTCheckBox + p_iSegmentNumber);
-			if (l_chkSepartor != null)
+			object l_oSeparatorCheckBox = FindControl(m_SEPARATORSEGMENTCheckBox + p_iSegmentNumber);
+			if (l_oSeparatorCheckBox != null)
 			{
-				CheckBox l_chSeparator = (CheckBox)l_chkSepartor;
-				if (!l_chSeparator.Checked)
+				CheckBox l_chkSeparator = (CheckBox)l_oSeparatorCheckBox;
+				if (!l_chkSeparator.Checked)
 				{
 					IAccountNumberGenerationSegment l_objAccountGenSegment = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT + p_iSegmentNumber) as IAccountNumberGenerationSegment;
 					if (l_objAccountGenSegment != null)
 					{
-						object l_ebSeperator = FindControl(m_SEPARATORSEGMENTEditBox + p_iSegmentNumber);
-						if (l_ebSeperator != null)
+						object l_oSeparatorEditBox = FindControl(m_SEPARATORSEGMENTEditBox + p_iSegmentNumber);
+						if (l_oSeparatorEditBox != null)
 						{
-							EditBox l_ebSeparator = (EditBox)l_ebSeperator;
+							EditBox l_ebSeparator = (EditBox)l_oSeparatorEditBox;
 							if (l_objAccountGenSegment.Separator.Length > 0)
 							{
-								l_chSeparator.Checked = true;
+								l_chkSeparator.Checked = true;
 								l_ebSeparator.Enabled = true;
 							}
 							else
 							{
                                 l_objAccountGenSegment.Separator = NullDefault.StringDefault;
-								l_chSeparator.Checked = false;
+								l_chkSeparator.Checked = false;
 								l_ebSeparator.Enabled = false;
 							}
 						}
@@ -1824,17 +1824,17 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					object l_seperator = FindControl(m_SEPARATORSEGMENTEditBox + p_iSegmentNumber);
-					if (l_seperator != null)
+					object l_oSeparatorEditBox = FindControl(m_SEPARATORSEGMENTEditBox + p_iSegmentNumber);
+					if (l_oSeparatorEditBox != null)
 					{
-						EditBox l_ebSeparator = ((EditBox)l_seperator);
+						EditBox l_ebSeparator = (EditBox)l_oSeparatorEditBox;
 						l_ebSeparator.Enabled = true;
 					}
 				}
 			}
 			return l_rReturn;
 		}
-		private Result SwapOwnerTenantSegmant(int p_iSegmentNumber, string p_sSegmentUserContainerName)
+		private Result SwapOwnerTenantSegment(int p_iSegmentNumber, string p_sSegmentUserContainerName)
 		{
 			Result l_rReturn = Result.Success;
 			bool l_bOwner = NullDefault.BoolDefault;
@@ -1878,10 +1878,10 @@ namespace Welririx.Billing
 			}
 			return l_rReturn;
 		}
-		private Result SwapSegments(AcctNoGenSegmentType p_sSegmentType, string p_sSegmentUserContainerName, int p_iSegmentNumber)
+		private Result SwapSegments(AcctNoGenSegmentType p_eSegmentType, string p_sSegmentUserContainerName, int p_iSegmentNumber)
 		{
 			Result l_rReturn = Result.Success;
-			switch (p_sSegmentType)
+			switch (p_eSegmentType)
 			{
 				case AcctNoGenSegmentType.Blank:
 					l_rReturn += SwapView(p_sSegmentUserContainerName, PagePath + m_BLANKUserControl);
@@ -1933,7 +1933,7 @@ namespace Welririx.Billing
 					}
 					break;
 				case AcctNoGenSegmentType.OwnTen:
-					l_rReturn += SwapOwnerTenantSegmant(p_iSegmentNumber, p_sSegmentUserContainerName);
+					l_rReturn += SwapOwnerTenantSegment(p_iSegmentNumber, p_sSegmentUserContainerName);
 					if (l_rReturn.IsSuccess)
 					{
 						l_rReturn += BindSegmentValues(p_iSegmentNumber);
@@ -2037,23 +2037,23 @@ namespace Welririx.Billing
 			}
 			return l_rReturn;
 		}
-		private Result ValidateMethodIncrementSegments(out bool bValid)
+		private Result ValidateMethodIncrementSegments(out bool p_bValid)
 		{
 			Result l_rReturn = Result.Success;
-			bValid = true;
+			p_bValid = true;
 			IAccountNumberGenerationSetup l_objAccGenSetup = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSETUP) as IAccountNumberGenerationSetup;
 			if (l_objAccGenSetup != null)
 			{
 				if (l_objAccGenSetup.IncrementMethod == AcctNumberGenerationMethod.Counter)
 				{
-					l_rReturn += ValidateCounterSegment(out bValid);
+					l_rReturn += ValidateCounterSegment(out p_bValid);
 				}
 				else
 				{
-					l_rReturn += ValidateLocationIncrementorSegment(out bValid);
-					if (bValid)
+					l_rReturn += ValidateLocationIncrementorSegment(out p_bValid);
+					if (p_bValid)
 					{
-						l_rReturn += ValidateOwnerTenantSegment(out bValid);
+						l_rReturn += ValidateOwnerTenantSegment(out p_bValid);
 					}
 				}
 			}
@@ -2130,10 +2130,10 @@ namespace Welririx.Billing
 			}
 			return l_rReturn;
 		}
-		private Result ValidateSegmentFields(out bool bValid)
+		private Result ValidateSegmentFields(out bool p_bValid)
 		{
 			Result l_rReturn = Result.Success;
-			bValid = true;
+			p_bValid = true;
 			for (int i = m_SEGMENT1; i <= m_SEGMENT5; i++)
 			{
 				IAccountNumberGenerationSegment l_objAccGenSegment = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT + i) as IAccountNumberGenerationSegment;
@@ -2143,7 +2143,7 @@ namespace Welririx.Billing
 					{
 						if (l_objAccGenSegment.NumberOfDigits != l_objAccGenSegment.CustomValue.Length)
 						{
-							bValid = false;
+							p_bValid = false;
 							l_rReturn += DisplayMessage(m_INVALIDCUSTOMEVALUE, GetDecoratedName(m_CUSTOMVALUEVALUEEditBox + i));
 							break;
 						}
@@ -2153,14 +2153,14 @@ namespace Welririx.Billing
 					{
 						if (l_objAccGenSegment.NumberOfDigits != l_objAccGenSegment.OwnerIndicator.Length)
 						{
-							bValid = false;
+							p_bValid = false;
 							l_rReturn += DisplayMessage(m_INVALIDOWNERINDICATOR, GetDecoratedName(m_OWNERINDICATOREditBox + i));
 							break;
 						}
 						else if (l_rReturn.IsSuccess)
 						if (l_objAccGenSegment.NumberOfDigits != l_objAccGenSegment.TenantIndicator.Length)
 						{
-							bValid = false;
+							p_bValid = false;
 							l_rReturn += DisplayMessage(m_INVALIDTENANTINDICATOR, GetDecoratedName(m_TENANTINDICATOREditBox + i));
 							break;
 						}					
@@ -2170,7 +2170,7 @@ namespace Welririx.Billing
 					{
 						if (l_objAccGenSegment.NumberOfDigits < l_objAccGenSegment.StartAt.ToString().Length)
 						{
-							bValid = false;
+							p_bValid = false;
 							l_rReturn += DisplayMessage(m_INVALIDSTARTATLENGTH, GetDecoratedName(m_COUNTERLOCATIONOWNERINCSTARTATEditBox + i));
 							break;
 						}					
@@ -2180,7 +2180,7 @@ namespace Welririx.Billing
 					{
 						if (l_objAccGenSegment.NumberOfDigits < l_objAccGenSegment.StartAt.ToString().Length)
 						{
-							bValid = false;
+							p_bValid = false;
 							l_rReturn += DisplayMessage(m_INVALIDSTARTATLENGTH, GetDecoratedName(m_COUNTERLOCATIONOWNERINCSTARTATEditBox + i));
 							break;
 						}					
@@ -2190,7 +2190,7 @@ namespace Welririx.Billing
 					{
 						if (l_objAccGenSegment.NumberOfDigits < l_objAccGenSegment.StartAt.ToString().Length)
 						{
-							bValid = false;
+							p_bValid = false;
 							l_rReturn += DisplayMessage(m_INVALIDSTARTATLENGTH, GetDecoratedName(m_COUNTERLOCATIONOWNERINCSTARTATEditBox + i));
 							break;
 						}					
@@ -2200,7 +2200,7 @@ namespace Welririx.Billing
 					{
 						if (l_objAccGenSegment.NumberOfDigits < l_objAccGenSegment.StartAt.ToString().Length)
 						{
-							bValid = false;
+							p_bValid = false;
 							if (GetDecoratedName(m_OWNERTENANTWITHOWNERSTARTATEditBox + i) != null)
 							{
 								l_rReturn += DisplayMessage(m_INVALIDSTARTATLENGTH, GetDecoratedName(m_OWNERTENANTWITHOWNERSTARTATEditBox + i));
