@@ -364,7 +364,7 @@ namespace Welririx.Billing
 			IAccountNumberGenerationSegment l_objAccGenSegment1 = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT1) as IAccountNumberGenerationSegment;
 			if (l_objAccGenSegment1 != null)
 			{
-				l_rReturn += SwapSegments(l_objAccGenSegment1.SegmentType, m_SEGMENTUserContainer1, AccountNumberGenerationSetupApplet.m_SEGMENT1);
+				l_rReturn += SwapSegments(l_objAccGenSegment1.SegmentType, m_SEGMENTUserContainer1, m_SEGMENT1);
 			}
 			else
 			{
@@ -427,7 +427,7 @@ namespace Welririx.Billing
 			IAccountNumberGenerationSegment l_objAccGenSegment2 = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT2) as IAccountNumberGenerationSegment;
 			if (l_objAccGenSegment2 != null)
 			{
-				l_rReturn += SwapSegments(l_objAccGenSegment2.SegmentType, m_SEGMENTUserContainer2, AccountNumberGenerationSetupApplet.m_SEGMENT2);
+				l_rReturn += SwapSegments(l_objAccGenSegment2.SegmentType, m_SEGMENTUserContainer2, m_SEGMENT2);
 				if (l_rReturn.IsSuccess)
 				{
 					l_rReturn += SwapView(m_LEFTSEGMENTUserContainer3, PagePath + m_LEFTSEGMENTTYPEUserControl3);
@@ -485,11 +485,11 @@ namespace Welririx.Billing
 			}
 			if (l_rReturn.IsSuccess)
 			{
-				l_rReturn += SetSeparatorCheckBox(AccountNumberGenerationSetupApplet.m_SEGMENT1);
+				l_rReturn += SetSeparatorCheckBox(m_SEGMENT1);
 			}
 			if (l_rReturn.IsSuccess)
 			{
-				l_rReturn += SetSeparatorCheckBox(AccountNumberGenerationSetupApplet.m_SEGMENT3);
+				l_rReturn += SetSeparatorCheckBox(m_SEGMENT3);
 			}
 			if (l_rReturn.IsSuccess)
 			{
@@ -503,7 +503,7 @@ namespace Welririx.Billing
 			IAccountNumberGenerationSegment l_objAccGenSegment3 = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT3) as IAccountNumberGenerationSegment;
 			if (l_objAccGenSegment3 != null)
 			{
-				l_rReturn += SwapSegments(l_objAccGenSegment3.SegmentType, m_SEGMENTUserContainer3, AccountNumberGenerationSetupApplet.m_SEGMENT3);
+				l_rReturn += SwapSegments(l_objAccGenSegment3.SegmentType, m_SEGMENTUserContainer3, m_SEGMENT3);
 				if (l_objAccGenSegment3.SegmentType != AcctNoGenSegmentType.Blank)
 				{
 					IAccountNumberGenerationSetup l_objAccGenSetup = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSETUP) as IAccountNumberGenerationSetup;
@@ -574,11 +574,11 @@ namespace Welririx.Billing
 			}
 			if (l_rReturn.IsSuccess)
 			{
-				l_rReturn += SetSeparatorCheckBox(AccountNumberGenerationSetupApplet.m_SEGMENT2);
+				l_rReturn += SetSeparatorCheckBox(m_SEGMENT2);
 			}
 			if (l_rReturn.IsSuccess)
 			{
-				l_rReturn += SetSeparatorCheckBox(AccountNumberGenerationSetupApplet.m_SEGMENT4);
+				l_rReturn += SetSeparatorCheckBox(m_SEGMENT4);
 			}
 			if (l_rReturn.IsSuccess)
 			{
@@ -593,7 +593,7 @@ namespace Welririx.Billing
 			IAccountNumberGenerationSegment l_objAccGenSegment4 = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT4) as IAccountNumberGenerationSegment;
 			if (l_objAccGenSegment4 != null)
 			{
-				l_rReturn += SwapSegments(l_objAccGenSegment4.SegmentType, m_SEGMENTUserContainer4, AccountNumberGenerationSetupApplet.m_SEGMENT4);
+				l_rReturn += SwapSegments(l_objAccGenSegment4.SegmentType, m_SEGMENTUserContainer4, m_SEGMENT4);
 				if (l_rReturn.IsSuccess)
 				{
 					l_rReturn += SwapView(m_LEFTSEGMENTUserContainer3, PagePath + m_LEFTSEGMENTTYPEUserControl3);
@@ -620,7 +620,7 @@ namespace Welririx.Billing
 						l_rReturn += FillSegmentType(m_SEGMENTTYPEDropDownBox3, true);
 						if (l_rReturn.IsSuccess)
 						{
-							l_rReturn += ClearSegment(AccountNumberGenerationSetupApplet.m_SEGMENT5);
+							l_rReturn += ClearSegment(m_SEGMENT5);
 						}
 						if (l_rReturn.IsSuccess)
 						{
@@ -639,11 +639,11 @@ namespace Welririx.Billing
 			}
 			if (l_rReturn.IsSuccess)
 			{
-				l_rReturn += SetSeparatorCheckBox(AccountNumberGenerationSetupApplet.m_SEGMENT3);
+				l_rReturn += SetSeparatorCheckBox(m_SEGMENT3);
 			}
 			if (l_rReturn.IsSuccess)
 			{
-				l_rReturn += SetSeparatorCheckBox(AccountNumberGenerationSetupApplet.m_SEGMENT5);
+				l_rReturn += SetSeparatorCheckBox(m_SEGMENT5);
 			}
 			if (l_rReturn.IsSuccess)
 			{
@@ -657,7 +657,7 @@ namespace Welririx.Billing
 			IAccountNumberGenerationSegment l_objAccGenSegment5 = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT5) as IAccountNumberGenerationSegment;
 			if (l_objAccGenSegment5 != null)
 			{
-				l_rReturn += SwapSegments(l_objAccGenSegment5.SegmentType, m_SEGMENTUserContainer5, AccountNumberGenerationSetupApplet.m_SEGMENT5);
+				l_rReturn += SwapSegments(l_objAccGenSegment5.SegmentType, m_SEGMENTUserContainer5, m_SEGMENT5);
 				if (l_rReturn.IsSuccess)
 				{
 					l_rReturn += SwapView(m_LEFTSEGMENTUserContainer4, PagePath + m_LEFTSEGMENTTYPEUserControl4);
@@ -684,7 +684,7 @@ namespace Welririx.Billing
 			}
 			if (l_rReturn.IsSuccess)
 			{
-				l_rReturn += SetSeparatorCheckBox(AccountNumberGenerationSetupApplet.m_SEGMENT4);
+				l_rReturn += SetSeparatorCheckBox(m_SEGMENT4);
 			}
 			if (l_rReturn.IsSuccess)
 			{
@@ -840,7 +840,7 @@ namespace Welririx.Billing
 								l_objAccGenSegment1.SegmentType = AcctNoGenSegmentType.Counter;
 							}
 							l_objAccGenSegment1.SegmentNumber = m_SEGMENT1;
-							l_objAccGenSegment1.NumberOfDigits = AccountNumberGenerationSetupApplet.m_TOTALCHARACTERS;
+							l_objAccGenSegment1.NumberOfDigits = m_TOTALCHARACTERS;
 							l_objAccGenSetup.AccountNumberGenerationSegmentSetup.Add(l_objAccGenSegment1);
 						}
 						else
@@ -1556,7 +1556,6 @@ namespace Welririx.Billing
 						if (l_objAccGenSetup.IncrementMethod != AcctNumberGenerationMethod.Undefined)
 						{
 							l_ddbIncrementMethod.SelectedText = Converter.CastToString(l_objAccGenSetup.IncrementMethod);
-							l_objAccGenSetup.IncrementMethod = l_objAccGenSetup.IncrementMethod;
 						}
 						else
 						{
@@ -1972,7 +1971,7 @@ namespace Welririx.Billing
 				if (l_oCharacters != null)
 				{
 					EditBox l_ebCharacters = (EditBox)l_oCharacters;
-					l_ebCharacters.Text = Converter.CastToString(l_iRemainingChars + " Characters Remaining");
+					l_ebCharacters.Text = l_iRemainingChars + " Characters Remaining";
 				}
 				else
 				{
@@ -2068,7 +2067,6 @@ namespace Welririx.Billing
 			Result l_rReturn = Result.Success;
 			p_bValid = true;
 			int l_iTotalChars = NullDefault.IntDefault;
-			int l_iNoofCharsForSegment = NullDefault.IntDefault;
 			for (int i = m_SEGMENT1; i <= m_SEGMENT5; i++)
 			{
 				IAccountNumberGenerationSegment l_objAccountGenSegment = CompList.GetByID(m_ACCOUNTNUMBERGENERATIONSEGMENT + i) as IAccountNumberGenerationSegment;
@@ -2076,8 +2074,7 @@ namespace Welririx.Billing
 				{
 					if (l_objAccountGenSegment.SegmentType != AcctNoGenSegmentType.Blank)
 					{
-						l_iNoofCharsForSegment = l_objAccountGenSegment.NumberOfDigits;
-						l_iTotalChars = l_iTotalChars + l_iNoofCharsForSegment;
+						l_iTotalChars += l_objAccountGenSegment.NumberOfDigits;
 						if (l_objAccountGenSegment.Separator.Length > 0)
 						{
 							l_iTotalChars++;

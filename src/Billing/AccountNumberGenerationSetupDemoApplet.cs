@@ -196,7 +196,7 @@ namespace Welririx.Billing
                     {
                         oAccount.OpenDate = ServerApplication.GetDateNow();
                         oAccount.Status = AccountStatus.Active;
-                        oAccount.StatusBy.EmployeeID = ( (IAccessUser)CurrentUser ).Employee.EmployeeID;
+                        oAccount.StatusBy.EmployeeID = CurrentUser.Employee.EmployeeID;
                         oAccount.StatusDateTime = ServerApplication.GetDateNow();
                         oAccount.MoveInStatus = MoveInStatus.MoveIn;
                         
