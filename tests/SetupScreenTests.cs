@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Welririx.Billing.Tests
 {
-	/// <summary>The setup screen's jobs, through the running web app. Billing is set up by the test-window tests,
+	/// <summary>The setup screen, used through the running web app. Billing is set up by the test-window tests,
 	/// Service by the save tests; Ownership is never saved.</summary>
 	public class SetupScreenTests
 	{

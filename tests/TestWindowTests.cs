@@ -5,7 +5,7 @@ using static Welririx.Billing.Tests.SetupScreenTests;
 
 namespace Welririx.Billing.Tests
 {
-	/// <summary>The test window's jobs, opened from the setup screen's link in the running web app.</summary>
+	/// <summary>The test window, opened from the setup screen's link in the running web app.</summary>
 	public class TestWindowTests
 	{
 		private const string Search = "ctlSearchMoveInAddress$ebSearchEdit";
