@@ -3,7 +3,6 @@ using System.Data;
 using Welririx.UI.Web.Display;
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.Core.AccessControl;
 using Welririx.Core.Date;
 using Welririx.Property;
 using Welririx.Resources;
